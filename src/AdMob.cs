@@ -47,6 +47,8 @@ public class AdMob : MonoBehaviour
 		{
 			isBannerCreated[i] = false;
 		}
+		GoogleMobileAd.OnInterstitialLoaded += OnInterstisialsLoaded;
+		GoogleMobileAd.OnInterstitialOpened += OnInterstisialsOpen;
 
 		string id = "YOUR_ADMOB_BANNER_UNIT_ID";
 
@@ -142,10 +144,10 @@ public class AdMob : MonoBehaviour
 
 	public void ShowUnityAd()
 	{
-		// Range(0,100) returns 0 to 99, so the default of 100 always passes and 50 passes 51 times
+		// Range(0,100) returns 0 to 99, so the default of 100 always passes and 50 passes 50 times
 		// in 100.
 		int rate = UnityEngine.Random.Range(0,100);
-		if (rate <= UnityAdsRate)
+		if (rate < UnityAdsRate)
 		{
 				if (Advertisement.IsReady())
 				{

@@ -37,8 +37,8 @@ public class ShowRanking : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 		if(isLoaded && !isAllocated){
-			// Builds numRecords+1 rows per pass, the last one hidden, and repeats this 100 times.
-			for(int j=0; j<100; j++){
+			// Builds numRecords+1 rows in one pass, the last one hidden.
+			for(int j=0; j<1; j++){
 				for(int i=0; i<numRecords+1; i++){
 					GameObject rankRecord = (GameObject)Instantiate(rankingRecord, Vector3.zero, Quaternion.identity);
 					rankRecord.transform.parent = grid.transform;

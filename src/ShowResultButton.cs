@@ -15,7 +15,7 @@ public class ShowResultButton : MonoBehaviour
 	{
 		gmanager = GameManager.Inst;
 		gplay = GamePlay.Inst;
-		transform.FindChild("Label").GetComponent<UILabel>().text = gmanager.GetText((int)GameManager.TextID.BTN_SCOREBOARD);
+		transform.FindChild("Label").GetComponent<UILabel>().text = gmanager.GetText((int)GameManager.TEXT.BTN_SCOREBOARD);
 		
 		moveUpTimer = 0;
 		orgPosition = transform.position;

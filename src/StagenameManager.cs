@@ -8,7 +8,7 @@ public class StagenameManager : MonoBehaviour
 	{
 		gmanager = GameManager.Inst;
 		// Label is the localized prefix followed by the stage name.
-		GetComponent<UILabel>().text = gmanager.GetText((int)GameManager.TextID.BTN_STAGENAME)
+		GetComponent<UILabel>().text = gmanager.GetText((int)GameManager.TEXT.BTN_STAGENAME)
 		+ gmanager.GetStageName();
 	}
 }

@@ -64,9 +64,9 @@ public class TutorialIF : MonoBehaviour
     private void play_tutorial()
     {
         int num = gmanager.GetStageIndex();
-        // Relies on TUTORIAL_1 to TUTORIAL_3 being consecutive enum values.
-        eTutorialID id = eTutorialID.TUTORIAL_1 + num;
-        if (id <= eTutorialID.TUTORIAL_3)
+        // Relies on Tutorial01 to Tutorial03 being consecutive enum values.
+        eTutorialID id = eTutorialID.Tutorial01 + num;
+        if (id <= eTutorialID.Tutorial03)
         {
             tutorialMgr.play(id);
         }

@@ -1,0 +1,5 @@
+/// <summary>
+/// The data that DataEventHandlerFunction handlers receive.
+/// </summary>
+public class CEvent {
+}
