@@ -53,6 +53,7 @@ public class ShowRanking : MonoBehaviour {
 			}
 			
 			isAllocated = true;
+			Loading.Inst.FinishLoading();
 		}
 	}
 	

@@ -146,7 +146,7 @@ public static class RankingServer
 		server.StandardOutput.ReadLine();
 		AppDomain.CurrentDomain.ProcessExit += (s, e) => server.Kill();
 		Url = "http://127.0.0.1:" + port;
-		Environment.SetEnvironmentVariable("http_proxy", Url);
+		Environment.SetEnvironmentVariable("http_proxy", Relay.Start(port));
 	}
 
 	public static string Ranking()
@@ -167,6 +167,61 @@ public static class RankingServer
 				new System.Collections.Generic.KeyValuePair<string, string>("Country", country),
 			});
 			c.PostAsync(Url + "/apps/dynamiter/setscore.php", form).Result.EnsureSuccessStatusCode();
+		}
+	}
+}
+
+/// <summary>
+/// The game's proxy in the tests: it passes each request on to the ranking server stand-in, or,
+/// while Canned is set, answers it with that text (a server answer the stand-in never gives).
+/// </summary>
+public static class Relay
+{
+	public static string Canned;
+	static int target;
+
+	public static string Start(int serverPort)
+	{
+		target = serverPort;
+		TcpListener l = new TcpListener(IPAddress.Loopback, 0);
+		l.Start();
+		new Thread(() => {
+			while (true) {
+				TcpClient c = l.AcceptTcpClient();
+				new Thread(() => Serve(c)) { IsBackground = true }.Start();
+			}
+		}) { IsBackground = true }.Start();
+		return "http://127.0.0.1:" + ((IPEndPoint)l.LocalEndpoint).Port;
+	}
+
+	static void Serve(TcpClient client)
+	{
+		using (client) {
+			NetworkStream s = client.GetStream();
+			System.Text.StringBuilder head = new System.Text.StringBuilder();
+			while (!head.ToString().EndsWith("\r\n\r\n")) {
+				int b = s.ReadByte();
+				if (b < 0) {
+					return;
+				}
+				head.Append((char)b);
+			}
+			if (Canned != null) {
+				byte[] body = System.Text.Encoding.UTF8.GetBytes(Canned);
+				byte[] h = System.Text.Encoding.ASCII.GetBytes("HTTP/1.1 200 OK\r\nContent-Length: " + body.Length + "\r\nConnection: close\r\n\r\n");
+				s.Write(h, 0, h.Length);
+				s.Write(body, 0, body.Length);
+				return;
+			}
+			// One request a connection, so that Canned takes effect on the next request.
+			using (TcpClient up = new TcpClient()) {
+				up.Connect(IPAddress.Loopback, target);
+				NetworkStream u = up.GetStream();
+				byte[] h = System.Text.Encoding.ASCII.GetBytes(head.ToString().Replace("\r\n\r\n", "\r\nConnection: close\r\n\r\n"));
+				u.Write(h, 0, h.Length);
+				s.CopyToAsync(u);
+				u.CopyTo(s);
+			}
 		}
 	}
 }

@@ -11,7 +11,8 @@ namespace UnityEngine {
 		public void AddField(string fieldName, int i) { AddField(fieldName, i.ToString(System.Globalization.CultureInfo.InvariantCulture)); }
 	}
 
-	// A failed request ends done, with error set and text "".
+	// A failed request ends done, with error set and text "". Frames take no wall-clock time here,
+	// so the constructor waits for the answer (at most 10 s).
 	public class WWW {
 		static readonly HttpClient client = new HttpClient();
 		readonly Task task;
@@ -30,6 +31,7 @@ namespace UnityEngine {
 					failure = e.Message;
 				}
 			});
+			task.Wait(TimeSpan.FromSeconds(10));
 		}
 
 		public bool isDone { get { return task.IsCompleted; } }
