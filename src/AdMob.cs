@@ -40,6 +40,11 @@ public class AdMob : MonoBehaviour
 
 	void Start ()
 	{
+		// A later copy (its scene opened again) removes itself, so there is one banner view.
+		if (inst != this) {
+			Destroy(gameObject);
+			return;
+		}
 		// Keeps this object, and so Inst, alive across scene loads.
 		DontDestroyOnLoad(gameObject);
 
@@ -97,8 +102,8 @@ public class AdMob : MonoBehaviour
 
 	public void Banner_CustomPos(int index, int x, int y, BannerSize bsize)
 	{
-		// Each index from 0 to 9 holds at most one banner; calls for an index already used do
-		// nothing.
+		// Each index from 0 to 9 holds at most one banner; calls for an index in use until
+		// Banner_Destroy do nothing.
 		if (isBannerCreated[index] == false)
 		{
 			isBannerCreated[index] = true;
@@ -134,7 +139,8 @@ public class AdMob : MonoBehaviour
 		_AdBanner[index].Refresh();}
 	
 	public void Banner_Destroy(int index) {
-		GoogleMobileAd.DestroyBanner(_AdBanner[index].id);}
+		GoogleMobileAd.DestroyBanner(_AdBanner[index].id);
+		isBannerCreated[index] = false;}
 	
 	#endregion BANNERS
 

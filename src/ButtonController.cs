@@ -24,6 +24,9 @@ public class ButtonController : MonoBehaviour {
 	}
 	
 	void OnClick() {
+		// Ignores repeat clicks once the transition has begun.
+		if(isStart){return;}
+		
 		if(interstitialAd){
 			Instantiate(interstitialAd);
 		}

@@ -56,14 +56,13 @@ public class ManageStage : MonoBehaviour
 			{
 				GameObject obj = Instantiate(stage,obj_org.transform.position,obj_org.transform.rotation) as GameObject;
 				
-				// Both slots are written for every prefab, but the count only advances for the one
-				// found; the next prefab overwrites an unused slot.
-				dynamites[numDynamites] = obj.GetComponent<DynamiteController>();
-				boxParents[numBoxParents] = obj.GetComponent<BoxParent>();
-				if(dynamites[numDynamites])
-					++numDynamites;
-				else if(boxParents[numBoxParents])
-					++numBoxParents;
+				// Each prefab takes the next slot of its own kind only.
+				DynamiteController dc = obj.GetComponent<DynamiteController>();
+				BoxParent bp = obj.GetComponent<BoxParent>();
+				if(dc)
+					dynamites[numDynamites++] = dc;
+				else if(bp)
+					boxParents[numBoxParents++] = bp;
 				
 				
 				// Bounds use the placeholder's position, and only children that have a prefab

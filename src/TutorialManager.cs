@@ -35,7 +35,10 @@ public class TutorialManager : MonoBehaviour
 	}
 	void OnDestroy()
 	{
-		inst = null;
+		// Only the manager that holds the slot clears it.
+		if (inst == this) {
+			inst = null;
+		}
 	}
 	/// <summary>
 	/// Call after TutorialResource has woken, because the UI controller constructor reads its

@@ -14,6 +14,7 @@ public class editNameManager : MonoBehaviour {
 		
 		if(!gmanager){
 			Application.LoadLevel("title");
+			enabled = false;
 			return;
 		}
 		

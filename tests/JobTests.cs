@@ -16,6 +16,11 @@ public class JobTests : GameTest
 		Assert.Equal("PlayerName", Scene);
 		Assert.Same(gm, GameManager.Inst);
 		Assert.True(Loading.Inst && AdMob.Inst);
+
+		// Title opened again keeps the first AdMob and its one banner view.
+		Run("load Title", "frames 2");
+		Assert.Single(Engine.AllObjects, o => o.name == "AdMob");
+		Assert.Equal(2, Log.Split("ad requested").Length);
 	}
 
 	[Fact]
@@ -135,6 +140,17 @@ public class JobTests : GameTest
 
 		Run("touch " + At(placed.transform.position), "frames 1");
 		Assert.Same(placed, GamePlay.Inst.HoldingDynamite);
+
+		// A stage with exactly as many dynamites as the stage holds, then a box.
+		GameObject full = Engine.Prefab("Full");
+		full.AddComponent<ManageStage>();
+		foreach (string e in Enumerable.Repeat("Dynamite", stage.Dynamites.Length).Append("WoodenBox")) {
+			new GameObject(e).transform.parent = full.transform;
+		}
+		GameManager.Inst.StagePrefabs[3] = full;
+		Play(3);
+		Assert.Equal(10, ManageStage.Inst.NumDynamites);
+		Assert.Equal(1, ManageStage.Inst.NumBoxParents);
 	}
 
 	[Fact]
@@ -226,6 +242,8 @@ public class JobTests : GameTest
 		Assert.True(ad.Banner_isOnScreen(0));
 		ad.Banner_Destroy(1);
 		Assert.False(ad.Banner_isLoaded(1));
+		ad.Banner_CustomPos(1, 10, 20, AdMob.BannerSize.SMART_BANNER);
+		Assert.True(ad.Banner_isLoaded(1));
 
 		ad.Interstitial_Load();
 		Assert.False(ad.Interstitial_isReady);
